@@ -49,12 +49,14 @@ public class collider_pressed : MonoBehaviour {
 				{
 					Time.timeScale = 1;	
 
-					// Unlike the mouse path, there is no return here, so the action below still
-					// runs. The tutorial loads only if level 1 has no score yet.
+					// The tutorial loads only if level 1 has no score yet, and then the press
+					// ends there, as on the mouse path.
 					if (checkForTutorial && PlayerPrefs.GetInt("TUTORIAL") == 0) {
 						PlayerPrefs.SetInt("TUTORIAL", 1);
-						if (highscoreManager.getHighScoreFromLevel(1) == 0)
+						if (highscoreManager.getHighScoreFromLevel(1) == 0) {
 							Application.LoadLevel("Tutorial");
+							return;
+						}
 					}
 
 					if (onlyMovePlayer)

@@ -60,6 +60,7 @@ public class endlessGUI_Script : MonoBehaviour {
 			if(PlayerPrefs.GetInt("leaderboard_endless") < (int)(currentScore*2)){
 				PlayerPrefs.SetInt("leaderboard_endless", (int)(currentScore*2));
 				highscoreManager.setHighScore((int)(currentScore*2));
+				gameServicesManager.submitScore((int)(currentScore*2));
 			}
 			doOnceSubmit = false;
 		} else {

@@ -263,15 +263,29 @@ public class gameServicesManager : MonoBehaviour
 	public static void loadCloudState(){
 		//load it android
 		if (Application.platform == RuntimePlatform.Android) { 
+			SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_loaded", onCloudStateLoaded);
 			SA_Singleton<GoogleCloudManager>.instance.loadState(0);
 		}
 
 		//load it ios
 		if(Application.platform == RuntimePlatform.IPhonePlayer){
-			// Only a request; the data comes back later through iCloudManager and has to be passed
-			// to recoverSaveFromJSONString to take effect.
+			// Only a request; the data comes back later through iCloudManager and is passed to
+			// recoverSaveFromJSONString by onCloudDataLoaded.
+			iCloudManager.instance.addEventListener("data_loaded", onCloudDataLoaded);
 			iCloudManager.instance.requestDataForKey(iCloudSaveKey);
 		}
+	}
+
+	// Each handler removes itself, so every load hands its save on once.
+	private static void onCloudStateLoaded(CEvent e){
+		(e.dispatcher as GoogleCloudManager).removeEventListener("state_loaded", onCloudStateLoaded);
+		UTF8Encoding encoding = new UTF8Encoding();
+		recoverSaveFromJSONString(encoding.GetString((byte[])e.data));
+	}
+
+	private static void onCloudDataLoaded(CEvent e){
+		(e.dispatcher as iCloudManager).removeEventListener("data_loaded", onCloudDataLoaded);
+		recoverSaveFromJSONString((string)e.data);
 	}
 
 	public static void resetCloudState(){
@@ -343,9 +357,10 @@ public class gameServicesManager : MonoBehaviour
 		
 		//save for all levels
 		for (int i = 0; i < gameServicesManager.nrOfLevels+1; i++) {
-			// A missing key reads as 0, and setHighScoreForLevel writes 0 only where the local
-			// value is already 0, so a shorter save never wipes a recorded time.
-			highscoreManager.setHighScoreForLevel ( savestate[highscoreManager.getLevelIDForLevel(i)].AsInt , i );
+			// A missing key reads as 0 and is skipped, so a shorter save never wipes a recorded
+			// time.
+			if (savestate[highscoreManager.getLevelIDForLevel(i)].AsInt != 0)
+				highscoreManager.setHighScoreForLevel ( savestate[highscoreManager.getLevelIDForLevel(i)].AsInt , i );
 		}
 	}
 
