@@ -11,7 +11,8 @@ namespace UnityEngine
 	{
 		public static List<GameObject> scene = new List<GameObject>();
 
-		// One frame: Start once, the mouse click as OnMouseDown, then FixedUpdate, Update, OnGUI.
+		// One frame: Start once, the mouse click as OnMouseDown, then FixedUpdate, Update, OnGUI to
+		// the behaviours that have started.
 		public static void Step(float seconds)
 		{
 			Time.deltaTime = seconds * Time.timeScale;
@@ -41,13 +42,13 @@ namespace UnityEngine
 					MonoBehaviour behaviour = c as MonoBehaviour;
 					if (behaviour == null || !scene.Contains(o))
 						continue;
-					if (message != "Start")
-						Call(behaviour, message, null);
-					else if (!behaviour.started)
+					if (message == "Start" && !behaviour.started)
 					{
 						behaviour.started = true;
 						Call(behaviour, message, null);
 					}
+					else if (message != "Start" && behaviour.started)
+						Call(behaviour, message, null);
 				}
 		}
 
