@@ -121,21 +121,12 @@ static class Program
 	// A touch (on a phone) or a click on the button's place on the screen, and one frame.
 	static void Press(GameObject button, TouchPhase phase = TouchPhase.Ended)
 	{
-		Vector3 at = button.transform.position;
-		Vector3 camera = Camera.main.transform.position;
-		float pixels = Screen.height / (2 * Camera.main.orthographicSize);
-		Tap(new Vector3(Screen.width / 2f + (at.x - camera.x) * pixels, Screen.height / 2f + (at.y - camera.y) * pixels, 0), phase);
+		Tap(Camera.main.WorldToScreenPoint(button.transform.position), phase);
 	}
 
 	static void Tap(Vector3 screen, TouchPhase phase)
 	{
-		if (Application.platform == RuntimePlatform.LinuxPlayer)
-		{
-			Input.mousePosition = screen;
-			Input.clicked = true;
-		}
-		else
-			Input.touches.Add(new Touch { phase = phase, position = screen });
+		Input.Press(screen, phase);
 		Frames(1);
 	}
 

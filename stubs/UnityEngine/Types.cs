@@ -26,6 +26,14 @@ namespace UnityEngine
 			Vector3 centre = transform.position;
 			return new Vector3(centre.x + (point.x - Screen.width / 2f) * unit, centre.y + (point.y - Screen.height / 2f) * unit, centre.z);
 		}
+
+		// The inverse, for the host's presses on an object.
+		public Vector3 WorldToScreenPoint(Vector3 point)
+		{
+			float pixels = Screen.height / (2 * orthographicSize);
+			Vector3 centre = transform.position;
+			return new Vector3(Screen.width / 2f + (point.x - centre.x) * pixels, Screen.height / 2f + (point.y - centre.y) * pixels, 0);
+		}
 	}
 
 	// A box of the given size around the object's position.
@@ -245,6 +253,18 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button)
 		{
 			return button == 0 && clicked;
+		}
+
+		// The host's press at a screen point: a touch on a phone, a mouse click elsewhere.
+		public static void Press(Vector3 screen, TouchPhase phase)
+		{
+			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+				touches.Add(new Touch { phase = phase, position = screen });
+			else
+			{
+				mousePosition = screen;
+				clicked = true;
+			}
 		}
 	}
 }
