@@ -102,27 +102,18 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
+	// The GUI's scale and a label's place are taken and not used: nothing is drawn.
 	public struct Matrix4x4
 	{
-		public Vector3 scale;
-
 		public static Matrix4x4 TRS(Vector3 position, Quaternion rotation, Vector3 scale)
 		{
-			return new Matrix4x4 { scale = scale };
+			return new Matrix4x4();
 		}
 	}
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-
-		public Rect(float x, float y, float width, float height)
-		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
-		}
+		public Rect(float x, float y, float width, float height) {}
 	}
 
 	// The renderer's stand-in: the current frame's label texts, for a run to print.
