@@ -58,8 +58,10 @@ public class endlessGUI_Script : MonoBehaviour {
 			}
 		} else if(playerScript.death && doOnceSubmit){
 			if(PlayerPrefs.GetInt("leaderboard_endless") < (int)(currentScore*2)){
-				PlayerPrefs.SetInt("leaderboard_endless", (int)(currentScore*2));
+				// setHighScore first: once the best is stored it sees no new record and pushes no
+				// cloud save.
 				highscoreManager.setHighScore((int)(currentScore*2));
+				PlayerPrefs.SetInt("leaderboard_endless", (int)(currentScore*2));
 				gameServicesManager.submitScore((int)(currentScore*2));
 			}
 			doOnceSubmit = false;

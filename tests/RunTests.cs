@@ -105,6 +105,7 @@ public class RunTests : GameTest
 		Frames(2);
 		Assert.Equal(61, PlayerPrefs.GetInt("leaderboard_endless"));
 		Assert.Contains("[GooglePlay] submitScore leaderboard_endless 61", Printed);
+		Assert.Contains("[GoogleCloud] updateState slot 0", Printed);
 	}
 
 	[Fact]
