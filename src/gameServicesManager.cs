@@ -24,7 +24,7 @@ public class gameServicesManager : MonoBehaviour
 		//Android submit score
 		if (Application.platform == RuntimePlatform.Android) {  
 			// Android gets the raw score; only the iOS branch below rescales it.
-			SA_Singleton<GooglePlayManager>.instance.submitScore (gameServicesManager.getLeaderboardName(), score);
+			GooglePlayManager.instance.submitScore (gameServicesManager.getLeaderboardName(), score);
 		}
 			
 		//iOS submit score	
@@ -73,7 +73,7 @@ public class gameServicesManager : MonoBehaviour
 		}
 		
 		if (Application.platform == RuntimePlatform.Android) {  
-			SA_Singleton<GooglePlayManager>.instance.incrementAchievement(achievement, points);
+			GooglePlayManager.instance.incrementAchievement(achievement, points);
 		}else if(Application.platform == RuntimePlatform.IPhonePlayer){
 			//ios does not need incemental achiementvs usins regular ones for this
 		}
@@ -84,7 +84,7 @@ public class gameServicesManager : MonoBehaviour
 		// No connection check here, unlike incrementAchievement, so the plugin receives the call
 		// even when signed out.
 		if (Application.platform == RuntimePlatform.Android) { 
-			SA_Singleton<GooglePlayManager>.instance.reportAchievement(achievement);
+			GooglePlayManager.instance.reportAchievement(achievement);
 		}else if(Application.platform == RuntimePlatform.IPhonePlayer){
 			// 100 percent progress, so the achievement is unlocked in a single report.
 			GameCenterManager.submitAchievement(100f,achievement);
@@ -104,7 +104,7 @@ public class gameServicesManager : MonoBehaviour
 		}
 		
 		if (Application.platform == RuntimePlatform.Android) {  
-			SA_Singleton<GooglePlayManager>.instance.showLeaderBoardsUI();
+			GooglePlayManager.instance.showLeaderBoardsUI();
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {  
 			GameCenterManager.showLeaderBoards();
@@ -120,7 +120,7 @@ public class gameServicesManager : MonoBehaviour
 		if (Application.platform == RuntimePlatform.Android) {  
 			// The board follows the currently loaded scene, so the same button opens a different
 			// board in each level.
-			SA_Singleton<GooglePlayManager>.instance.showLeaderBoard(gameServicesManager.getLeaderboardName());
+			GooglePlayManager.instance.showLeaderBoard(gameServicesManager.getLeaderboardName());
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {  
 			GameCenterManager.showLeaderBoard(gameServicesManager.getLeaderboardName());
@@ -136,7 +136,7 @@ public class gameServicesManager : MonoBehaviour
 		
 		//android achievement UI
 		if (Application.platform == RuntimePlatform.Android) { 
-			SA_Singleton<GooglePlayManager>.instance.showAchievementsUI();
+			GooglePlayManager.instance.showAchievementsUI();
 		}else if(Application.platform == RuntimePlatform.IPhonePlayer){//ios achievment UI
 			GameCenterManager.showAchievements();
 		}
@@ -251,7 +251,7 @@ public class gameServicesManager : MonoBehaviour
 
 			// Slot 0 is the only cloud slot used; loadCloudState and resetCloudState use the same
 			// index.
-			SA_Singleton<GoogleCloudManager>.instance.updateState(0, byteArray);
+			GoogleCloudManager.instance.updateState(0, byteArray);
 		}
 
 		//save it ios
@@ -263,8 +263,8 @@ public class gameServicesManager : MonoBehaviour
 	public static void loadCloudState(){
 		//load it android
 		if (Application.platform == RuntimePlatform.Android) { 
-			SA_Singleton<GoogleCloudManager>.instance.addEventListener("state_loaded", onCloudStateLoaded);
-			SA_Singleton<GoogleCloudManager>.instance.loadState(0);
+			GoogleCloudManager.instance.addEventListener("state_loaded", onCloudStateLoaded);
+			GoogleCloudManager.instance.loadState(0);
 		}
 
 		//load it ios
@@ -291,7 +291,7 @@ public class gameServicesManager : MonoBehaviour
 	public static void resetCloudState(){
 		//reset android
 		if (Application.platform == RuntimePlatform.Android) { 
-			SA_Singleton<GoogleCloudManager>.instance.deleteState(0);
+			GoogleCloudManager.instance.deleteState(0);
 		}
 		
 		//reset ios

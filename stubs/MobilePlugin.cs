@@ -72,7 +72,7 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 	}
 }
 
-public class GooglePlayManager
+public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
 	public void submitScore(string leaderboard, int score)
 	{
@@ -150,7 +150,7 @@ public static class GameCenterManager
 }
 
 // Dispatches "state_loaded" with the slot's bytes (none: empty) when a load is asked for.
-public class GoogleCloudManager : EventDispatcher
+public class GoogleCloudManager : SA_Singleton<GoogleCloudManager>
 {
 	private Dictionary<int, byte[]> slots = new Dictionary<int, byte[]>();
 
