@@ -77,27 +77,26 @@ public class gameservicesButtonPressed : MonoBehaviour
                 Vector3 touchToWorldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 if (GetComponent<Collider2D>().OverlapPoint(touchToWorldPoint))
                 {
-                    // The enum values are compared as ints. An unlisted value falls to default and
-                    // does nothing.
-                    switch ((int)btnFunction)
+                    // An unlisted value falls to default and does nothing.
+                    switch (btnFunction)
                     {
-                        case (int)buttonFunction.ShowLeaderboards:
+                        case buttonFunction.ShowLeaderboards:
                             gameServicesManager.showLeaderboards();
                             break;
 
-                        case (int)buttonFunction.ShowLeaderboard:
+                        case buttonFunction.ShowLeaderboard:
                             gameServicesManager.showLeaderboard();
                             break;
 
-                        case (int)buttonFunction.ShowAchievements:
+                        case buttonFunction.ShowAchievements:
                             gameServicesManager.showAchievements();
                             break;
 
-                        case (int)buttonFunction.Connect_Disconnect:
+                        case buttonFunction.Connect_Disconnect:
                             connectionChecker();
                             break;
 
-                        case (int)buttonFunction.UpdateState:
+                        case buttonFunction.UpdateState:
                             // Without a connection, the save is not attempted. A connect is
                             // started instead, and the button must be pressed again afterwards.
                             if (!gameServicesManager.isConnected())
@@ -109,7 +108,7 @@ public class gameservicesButtonPressed : MonoBehaviour
                             gameServicesManager.showMessage("Saving to Cloud...");
                             break;
 
-                        case (int)buttonFunction.LoadState:
+                        case buttonFunction.LoadState:
                             if (!gameServicesManager.isConnected())
                             {
                                 connectionChecker();
@@ -121,7 +120,7 @@ public class gameservicesButtonPressed : MonoBehaviour
 
                         // The reset happens only from a dialog callback. On platforms other than
                         // iOS and Android no dialog appears, so nothing is reset.
-                        case (int)buttonFunction.ResetState:
+                        case buttonFunction.ResetState:
                             // Are you sure you want to reset the game?
                             // Show default ios dialog
                             if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -165,7 +164,6 @@ public class gameservicesButtonPressed : MonoBehaviour
                 gameServicesManager.showMessage("Reset cancelled");
                 break;
         }
-        string str = e.data.ToString();
     }
 
     void OnDialogClose(CEvent e)
